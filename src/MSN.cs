@@ -252,7 +252,7 @@ namespace EPMSN
 				// run mode. Exceptions are swallowed so loading goes on.
 				for(int i=1; i<PropertyCount;++i) 
 				{
-					((IProperties)this).OnPropertyChange(i, null, ref b);
+					OnPropertyChange(i, null, ref b);
 				}
 			}
 			catch 
@@ -363,7 +363,7 @@ namespace EPMSN
 						clsPerformerProp objPerfProp = objAction.methodParams[ID_Name].getValue() as clsPerformerProp;
 						if(objPerfProp != null && objProp != null) 
 						{
-							((IProperties) this).setProperty(objPerfProp.PropertyID, 
+							setProperty(objPerfProp.PropertyID, 
 								objPerfProp.AdditionalID,
 								objAction.methodParams[ID_LogonName].getCoreValue((object)objPerfProp.AdditionalID));
 						}
@@ -378,7 +378,7 @@ namespace EPMSN
 								objAction.methodParams[ID_LogonName].getCoreValue() as clsPerformerActions;
 							if(objActs != null)
 							{
-								IEvent Ev = ((IPerformer) this).getEventByID((int) evID.EventID);
+								IEvent Ev = getEventByID((int) evID.EventID);
 								// With no event for the ID or no load handler set, nothing is
 								// assigned.
 								if(Ev != null && clsAppGlobals.OnLoadEventHandler!=null)
@@ -537,7 +537,7 @@ namespace EPMSN
 			set 
 			{
 				propDescs[ID_Name].objProperty.setProperty(value);
-				((IProperties) this).Changed = true;
+				Changed = true;
 			}
 		}
 		public int ID 
@@ -617,7 +617,7 @@ namespace EPMSN
 			{
 				if(index >= 0 && index < propDescs.Length)
 				{
-					clsPropertyDesc objD = propDescs[index] as clsPropertyDesc;
+					clsPropertyDesc objD = propDescs[index];
 					string s;
 
 					switch(index)
@@ -732,7 +732,7 @@ namespace EPMSN
 				if(bSuccess) 
 				{
 					bool b=false;
-					((IProperties) this).OnPropertyChange(index, oValue, ref b);
+					OnPropertyChange(index, oValue, ref b);
 				}
 			}
 		}
@@ -740,7 +740,7 @@ namespace EPMSN
 		public object getProperty(int index, Object key) 
 		{
 			// Reads through the indexer so LogonName and FriendlyName are fresh.
-			clsPropertyDesc objDesc = ((IProperties) this)[index];
+			clsPropertyDesc objDesc = this[index];
 			if(objDesc != null) 
 			{
 				if(objDesc.objProperty.IsMultipleValued()) 
@@ -806,9 +806,9 @@ namespace EPMSN
 				objUIEventDesc.SetDefault(i, EventDescs[i]);
 			}
 
-			objUIMethod = new clsUIMessages((UInt16) MethodCount, CatID, TYPENAME, 
+			objUIMethod = new clsUIMessages(MethodCount, CatID, TYPENAME, 
 				1000, "Method");
-			objUIMethodDesc = new clsUIMessages((UInt16) MethodCount, CatID, TYPENAME, 
+			objUIMethodDesc = new clsUIMessages(MethodCount, CatID, TYPENAME, 
 				1200, "Method descriptions");
 			for(i=0;i<MethodCount;++i) 
 			{
