@@ -236,8 +236,7 @@ namespace EPMSN
 		/// </summary>
 		public void setDefault() 
 		{
-			string name = ((Iepid) this).InstanceName; 
-			propDescs[ID_Name].objProperty.setProperty(name);
+			propDescs[ID_Name].objProperty.setProperty(InstanceName);
 		}
 
 		/// <summary>
@@ -383,8 +382,7 @@ namespace EPMSN
 								// assigned.
 								if(Ev != null && clsAppGlobals.OnLoadEventHandler!=null)
 								{
-									clsTask     task =clsAppGlobals.OnLoadEventHandler(!objActs.bIsTask,(int) objActs.ActionID);	
-									Ev.getBaseEvent().setTask(task);
+									Ev.getBaseEvent().setTask(clsAppGlobals.OnLoadEventHandler(!objActs.bIsTask, (int) objActs.ActionID));
 								}
 							}
 						}
@@ -770,7 +768,6 @@ namespace EPMSN
 			Init();
 			clsPerformerSerializer perfInfo = new clsPerformerSerializer(this);
 			perfInfo.Load(info, context);
-			short sVersion = perfInfo.VERSION;
 		}
 		#endregion
 

@@ -370,7 +370,6 @@ namespace EPControl
 	#region Serialization
 	public class clsPerformerSerializer
 	{
-		public short VERSION;
 		IPerformer objPerformer;
 
 		public clsPerformerSerializer(IPerformer performer)
@@ -392,7 +391,6 @@ namespace EPControl
 		public void Load(SerializationInfo info, StreamingContext context)
 		{
 			IProperties objProps = (IProperties) objPerformer;
-			VERSION = info.GetInt16("Version");
 			((Iepid) objPerformer).ID = info.GetInt32("ID");
 			for(int i=0; i<objProps.Count; ++i)
 			{
