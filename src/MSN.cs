@@ -41,8 +41,7 @@ namespace EPMSN
 		// property identifier
 		const short ID_Name = 0;
 		/// <summary>
-		/// Property IDs index propDescs, PROPNames and PROPDescs. DO also uses ID_Name and
-		/// ID_LogonName as parameter positions 0 and 1.
+		/// Property IDs index propDescs, PROPNames and PROPDescs.
 		/// </summary>
 		const short ID_LogonName = 1;
 		const short ID_FriendlyName = 2;
@@ -131,7 +130,7 @@ namespace EPMSN
 			pdesc.nAttributes = (int)PROPERTY_ATTIBUTE.PROPATTR_PERFPROP;
 			pdesc.bAllowInPlaceEdit = false;
 
-			objMethods[IDM_SetProp].setParameterType(ID_Name, pdesc);
+			objMethods[IDM_SetProp].setParameterType(0, pdesc);
 			
 			objMethods[IDM_SetProp].setParamDesc(1, "Value", "The value to set the property to");
 			objMethods[IDM_SetProp].setParameterType(1, new clsPropertyDesc());
@@ -140,12 +139,12 @@ namespace EPMSN
 								IDM_AssignActs, 2);
 			objMethods[IDM_AssignActs].setParamDesc(0, "Event", "The event to assign the actions to.");
 			clsEventID evid = new clsEventID();
-			clsPerformer objer = new clsPerformer();
-			objer.ControlID = 0;
-			objer.PageID = 0;
+			clsPerformer objOwner = new clsPerformer();
+			objOwner.ControlID = 0;
+			objOwner.PageID = 0;
 			// The event parameter starts on LogOff for control 0 on page 0 and is not writable.
 			evid.EventID = IDE_LogOff;
-			evid.EventOwner = objer;
+			evid.EventOwner = objOwner;
 			clsPropEventDesc peDesc = new clsPropEventDesc(0, false, evid);
 			peDesc.bWritableEvent = false;
 			objMethods[IDM_AssignActs].setParameterType(0, peDesc);
@@ -358,23 +357,23 @@ namespace EPMSN
 					{
 						// Parameter 0 holds the chosen property and parameter 1 the value, read by
 						// the property's AdditionalID.
-						clsPropPerformerProp objProp = objAction.methodParams[ID_Name] as clsPropPerformerProp;
-						clsPerformerProp objPerfProp = objAction.methodParams[ID_Name].getValue() as clsPerformerProp;
+						clsPropPerformerProp objProp = objAction.methodParams[0] as clsPropPerformerProp;
+						clsPerformerProp objPerfProp = objAction.methodParams[0].getValue() as clsPerformerProp;
 						if(objPerfProp != null && objProp != null) 
 						{
 							setProperty(objPerfProp.PropertyID, 
 								objPerfProp.AdditionalID,
-								objAction.methodParams[ID_LogonName].getCoreValue((object)objPerfProp.AdditionalID));
+								objAction.methodParams[1].getCoreValue((object)objPerfProp.AdditionalID));
 						}
 						break;
 					}
 					case IDM_AssignActs:
 					{
-						clsEventID evID = objAction.methodParams[ID_Name].getCoreValue() as clsEventID;
+						clsEventID evID = objAction.methodParams[0].getCoreValue() as clsEventID;
 						if(evID != null) 
 						{
 							clsPerformerActions objActs = 
-								objAction.methodParams[ID_LogonName].getCoreValue() as clsPerformerActions;
+								objAction.methodParams[1].getCoreValue() as clsPerformerActions;
 							if(objActs != null)
 							{
 								IEvent Ev = getEventByID((int) evID.EventID);
@@ -394,8 +393,8 @@ namespace EPMSN
 						// the call is ignored.
 						if(msg.LocalState == MSTATE.MS_OFFLINE) 
 						{
-							string Name = clsProperty.ToString(objAction.methodParams[ID_Name].getCoreValue());
-							string Pwd  = clsProperty.ToString(objAction.methodParams[ID_LogonName].getCoreValue());
+							string Name = clsProperty.ToString(objAction.methodParams[0].getCoreValue());
+							string Pwd  = clsProperty.ToString(objAction.methodParams[1].getCoreValue());
 							msg.Logon(Name, Pwd, msg.Services.PrimaryService);
 						}
 						break;
